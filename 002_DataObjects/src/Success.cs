@@ -1,0 +1,11 @@
+namespace DataObjects
+{
+    /// <summary>
+    /// NO is 0, so an unset value reads as failure.
+    /// </summary>
+    public enum Success
+    {
+        NO = 0,
+        YES = 1,
+    }
+}
