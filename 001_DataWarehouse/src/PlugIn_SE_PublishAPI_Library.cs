@@ -203,7 +203,7 @@ class PlugIn_SE_PublishAPI_Library
     {
         _Logger.Info("LiveStreamClient_Disconnected - ErroKind: " + e.Message);
 
-        SydaLio.DorviRia.updateWebCastStatus(ESWebcastStatus.InternetLost);
+        SydaLio.DorviRia.updateWebCastStatus(ESWebcastStatus.Disconnected);
         ErrorMessage = e.Message;
 
         waitingAck = false;

@@ -1,5 +1,3 @@
-using Code.Api.Json;
-using Code.Clients;
 using Code.DiagnosticInfo;
 using Code.LicenseInfo;
 using Code.PrematchInfo;

@@ -16,6 +16,8 @@ using System.Timers;
 using System.Diagnostics;
 using System.Security.Principal;
 
+[assembly: log4net.Config.XmlConfigurator]
+
 namespace SydaLio
 {
     partial class DorviRia
@@ -28,6 +30,8 @@ namespace SydaLio
         static private string Server_LogThreshold = "ALL";
         static private string Server_LogFName = "ServerPlugin.log";
         static private bool Server_Test_Environment = true;
+        static private string Server_SE_Test_Url = "stream.ci.volleyball.example";
+        static private string Server_SE_Production_Url = "stream.volleyball.example";
 
         static private readonly ILog Server_Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
@@ -38,11 +42,11 @@ namespace SydaLio
         static System.Timers.Timer PingerTimer;
         static System.Timers.Timer Find_ES_Process_Timer;
         static ESPlugin_Message messageToProcess = new ESPlugin_Message();
-        static ESWebcastStatus lastWebcastStatus = ESWebcastStatus.NOT_DEFINED;
+        static ESWebcastStatus lastWebcastStatus = ESWebcastStatus.Unkown;
         
         static PlugIn_SE_PublishAPI_Library SE_PublishAPI_library = null;
 
-        static private FeedStatus webCastThreadStatus = FeedStatus.NOT_DEFINED;
+        static private FeedStatus webCastThreadStatus = FeedStatus.Unkown;
 
         static private CancellationTokenSource SE_Thread_tokenSource;
         static public Task SE_Thread_Task { get; private set; }
@@ -172,10 +176,10 @@ namespace SydaLio
             if(Server_Test_Environment == true)
             {
                 Server_Logger.Info("#ENVIRONMENT: Test Mode");
-                return "stream.ci.volleyball.example";
+                return Server_SE_Test_Url;
             }
             Server_Logger.Info("#ENVIRONMENT: Production Mode");
-            return "stream.volleyball.example";
+            return Server_SE_Production_Url;
         }
 
         static void Server_SetMode()
@@ -201,6 +205,8 @@ namespace SydaLio
                     // Convert.ToBoolean accepts only "True" or "False" in any case. Other text
                     // throws, and the keys after it keep their defaults.
                     if (iniInputFile.Read("SERVER_CONFIG", "SERVER_TEST_ENVIRONMENT") != "") { Server_Test_Environment = Convert.ToBoolean(iniInputFile.Read("SERVER_CONFIG", "SERVER_TEST_ENVIRONMENT")); }else{ iniInputFile.Write("SERVER_CONFIG", "SERVER_TEST_ENVIRONMENT", Convert.ToString(Server_Test_Environment)); }
+                    if (iniInputFile.Read("SERVER_CONFIG", "SE_TEST_URL") != "") { Server_SE_Test_Url = iniInputFile.Read("SERVER_CONFIG", "SE_TEST_URL"); }else{ iniInputFile.Write("SERVER_CONFIG", "SE_TEST_URL", Server_SE_Test_Url); }
+                    if (iniInputFile.Read("SERVER_CONFIG", "SE_PRODUCTION_URL") != "") { Server_SE_Production_Url = iniInputFile.Read("SERVER_CONFIG", "SE_PRODUCTION_URL"); }else{ iniInputFile.Write("SERVER_CONFIG", "SE_PRODUCTION_URL", Server_SE_Production_Url); }
                     if (iniInputFile.Read("SERVER_CONFIG", "APP_NAME") != "") { WebCast_AppName = iniInputFile.Read("SERVER_CONFIG", "APP_NAME"); }
                 }
                 else
@@ -211,6 +217,8 @@ namespace SydaLio
                     iniInputFile.Write("SERVER_CONFIG", "LOG_FNAME", Server_LogFName);
                     iniInputFile.Write("SERVER_CONFIG", "LOG_THRESOLD", Server_LogThreshold);
                     iniInputFile.Write("SERVER_CONFIG", "SERVER_TEST_ENVIRONMENT", Convert.ToString(Server_Test_Environment));
+                    iniInputFile.Write("SERVER_CONFIG", "SE_TEST_URL", Server_SE_Test_Url);
+                    iniInputFile.Write("SERVER_CONFIG", "SE_PRODUCTION_URL", Server_SE_Production_Url);
                 }
             }
             catch (Exception exc)
@@ -230,6 +238,12 @@ namespace SydaLio
             {
                 Console.WriteLine("EXCEPTION - Server_InitLogger: " + exc.ToString());
             }
+        }
+
+        static void ChangeLogThreshold(string threshold)
+        {
+            log4net.Repository.ILoggerRepository repository = LogManager.GetRepository();
+            repository.Threshold = repository.LevelMap[threshold];
         }
 
         static void ChangeLogFileName(string newFullFilPath)
@@ -464,16 +478,16 @@ namespace SydaLio
             Server_Logger.Info("#WebCast# StartWebcast Received");
 
             //prevent to restart an already running WebCast
-            if (get_set_WebCastThreadStatus(0, FeedStatus.NOT_DEFINED) == FeedStatus.STARTED)
+            if (get_set_WebCastThreadStatus(0, FeedStatus.Unkown) == FeedStatus.Processing)
             {
                 Server_Logger.Error("#WebCast# Command ignored - The Thread is already running!");
                 updateWebCastStatus(lastWebcastStatus);
                 return;
             }
 
-            // Marked STARTED before the thread starts. Start_SE_Thread ends the process on
-            // failure, so the flag is never left STARTED without a thread.
-            get_set_WebCastThreadStatus(1, FeedStatus.STARTED);
+            // Marked Processing before the thread starts. Start_SE_Thread ends the process on
+            // failure, so the flag is never left Processing without a thread.
+            get_set_WebCastThreadStatus(1, FeedStatus.Processing);
             SE_PublishAPI_library.currentGameKey = key;
 
             Start_SE_Thread();
@@ -492,9 +506,9 @@ namespace SydaLio
                 Server_Logger.Error("StopWebCast - Error while closing previous connections: " + exc.Message);
             }
 
-            // STOPPED is set after the thread has been joined and the client closed, so a
+            // Stopped is set after the thread has been joined and the client closed, so a
             // following Webcast_Start can start a fresh thread.
-            get_set_WebCastThreadStatus(1, FeedStatus.STOPPED);
+            get_set_WebCastThreadStatus(1, FeedStatus.Stopped);
             Server_Logger.Info("#WebCast# Send_IAWebCastStatusComplete");
         }
 
@@ -643,19 +657,19 @@ namespace SydaLio
 
             switch (status)
             {
-                case ESWebcastStatus.INITIALIZED:
+                case ESWebcastStatus.Initialized:
                     webCastStatus = "INITIALIZED";
                     break;
-                case ESWebcastStatus.CONNECTED:
+                case ESWebcastStatus.Connected:
                     webCastStatus = "CONNECTED";
                     break;
-                case ESWebcastStatus.DISCONNECTED:
+                case ESWebcastStatus.Disconnected:
                     webCastStatus = "DISCONNECTED";
                     break;
-                case ESWebcastStatus.CONNECTING:
+                case ESWebcastStatus.Connecting:
                     webCastStatus = "CONNECTING";
                     break;
-                case ESWebcastStatus.STOPPED:
+                case ESWebcastStatus.Stopped:
                     webCastStatus = "STOPPED";
                     break;
                 default:
@@ -824,7 +838,7 @@ namespace SydaLio
                             Server_Logger.Info("SE_Thread - Connecting - reset Requested");
                         }
 
-                        updateWebCastStatus(ESWebcastStatus.CONNECTING);
+                        updateWebCastStatus(ESWebcastStatus.Connecting);
 
                         //Fix for multi - reconnect (may occur after canceling a currently ongoing websocket connection attempt)
                         bool forceCleanup = false;
@@ -887,7 +901,7 @@ namespace SydaLio
                 }
                 // Reached only through cancellation. An exception skips this STOPPED report and
                 // ends the thread with only a log entry.
-                updateWebCastStatus(ESWebcastStatus.STOPPED);
+                updateWebCastStatus(ESWebcastStatus.Stopped);
                 Server_Logger.Info("SE_Thread - Canceled");
             }
             catch (Exception e)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using DataObjects;
 
 namespace Code.PrematchInfo
 {
@@ -212,8 +213,8 @@ namespace Code.PrematchInfo
     public class MatchInformation
     {
         /// <summary>
-        /// Match, League, Competition and Meta are resolved from other namespaces in scope; the
-        /// Match in Code.LicenseInfo is a different type.
+        /// Match, League and Competition are the DataObjects types; the Match in Code.LicenseInfo
+        /// is a different type.
         /// </summary>
         public Match match { get; set; }
         public League league { get; set; }
@@ -339,6 +340,13 @@ namespace Code.PrematchInfo
         public IList<Official> officials { get; set; }
         public IList<Standing> standings { get; set; }
         public IList<Match> matches { get; set; }
+    }
+
+    /// <summary>
+    /// Envelope data of the pre-match response; none of it is read.
+    /// </summary>
+    public class Meta
+    {
     }
 
     public class Response
