@@ -126,7 +126,9 @@ namespace GeniusSports.LiveStats.DataWarehouse.LiveStream.Client
 
     /// <summary>
     /// Connect returns at once and connects in the background; events are raised on that
-    /// background thread. Disconnected is raised only for a link that the owner did not close.
+    /// background thread, and each waits up to a second for its handler, since the owner
+    /// subscribes after Connect returns. Disconnected is raised only for a link that the owner did
+    /// not close.
     /// </summary>
     public class LiveStreamClient : ILiveStreamClient, IDisposable
     {
@@ -149,7 +151,7 @@ namespace GeniusSports.LiveStats.DataWarehouse.LiveStream.Client
         public bool Authenticated { get; private set; }
         public int LastSentMessageId { get; private set; }
 
-        public event EventHandler Connected;
+        public event EventHandler<EventArgs> Connected;
         public event EventHandler<DisconnectEventArgs> Disconnected;
         public event EventHandler<FixtureMessageEventArgs> MessageAcknowledged;
         public event EventHandler<FixtureMessageEventArgs> MessageResendingRequested;
@@ -166,14 +168,16 @@ namespace GeniusSports.LiveStats.DataWarehouse.LiveStream.Client
             {
                 connection.WriteLine(new JObject { ["type"] = "message", ["message"] = JObject.FromObject(message) });
                 LastSentMessageId = message.MessageId;
-                OutgoingMessagesQueued?.Invoke(this, new FixtureMessageEventArgs(message.MessageId, gameKey));
+                Raise(() => OutgoingMessagesQueued, new FixtureMessageEventArgs(message.MessageId, gameKey));
             }
         }
 
+        /// <summary>
+        /// Authenticated turns false once the background thread sees the link closed.
+        /// </summary>
         public void Disconnect()
         {
             closedByOwner = true;
-            Authenticated = false;
             connection.Close();
         }
 
@@ -198,13 +202,13 @@ namespace GeniusSports.LiveStats.DataWarehouse.LiveStream.Client
                     {
                         case "authenticated":
                             Authenticated = true;
-                            Connected?.Invoke(this, EventArgs.Empty);
+                            Raise(() => Connected, EventArgs.Empty);
                             break;
                         case "resend":
-                            MessageResendingRequested?.Invoke(this, new FixtureMessageEventArgs((int)reply["messageId"], gameKey));
+                            Raise(() => MessageResendingRequested, new FixtureMessageEventArgs((int)reply["messageId"], gameKey));
                             break;
                         case "ack":
-                            MessageAcknowledged?.Invoke(this, new FixtureMessageEventArgs((int)reply["messageId"], gameKey));
+                            Raise(() => MessageAcknowledged, new FixtureMessageEventArgs((int)reply["messageId"], gameKey));
                             break;
                         case "refused":
                             throw new IOException("Refused by the server: " + reply["reason"]);
@@ -215,13 +219,24 @@ namespace GeniusSports.LiveStats.DataWarehouse.LiveStream.Client
             {
                 reason = exc.Message;
             }
+            // Read before Authenticated turns false, which makes the owner close the client.
+            bool lost = !closedByOwner;
             Authenticated = false;
             connection.Close();
-            if (!closedByOwner)
+            if (lost)
             {
                 LoggerManager.Warn("Link for " + gameKey + " lost: " + reason);
-                Disconnected?.Invoke(this, new DisconnectEventArgs(reason));
+                Raise(() => Disconnected, new DisconnectEventArgs(reason));
             }
+        }
+
+        private void Raise<T>(Func<EventHandler<T>> handler, T args)
+        {
+            for (int waited = 0; handler() == null && waited < 1000; waited += 10)
+            {
+                Thread.Sleep(10);
+            }
+            handler()?.Invoke(this, args);
         }
     }
 }
