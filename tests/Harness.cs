@@ -171,7 +171,7 @@ namespace Tests
         {
             PlugInOutput = new Output();
             PlugIn = Run("mono", "\"" + PlugInExe + "\" \"" + Folder + "\"", PlugInOutput);
-            WaitUntilListening(Port, PlugInOutput);
+            WaitUntilListening();
             return this;
         }
 
@@ -243,18 +243,18 @@ namespace Tests
             }
         }
 
-        public static void WaitUntilListening(int port, Output output = null)
+        private void WaitUntilListening()
         {
             for (int tries = 0; ; tries++)
             {
                 try
                 {
-                    new TcpClient("127.0.0.1", port).Close();
+                    new TcpClient("127.0.0.1", Port).Close();
                     return;
                 }
                 catch (SocketException)
                 {
-                    Assert.True(tries < 150, "Nothing listens on " + port + "; the plug-in printed:\n" + string.Join("\n", output == null ? new string[0] : output.Lines()));
+                    Assert.True(tries < 150, "Nothing listens on " + Port + "; the plug-in printed:\n" + string.Join("\n", PlugInOutput.Lines()));
                     Thread.Sleep(100);
                 }
             }
