@@ -30,7 +30,7 @@ namespace Tests
             Assert.Equal(5m, box.sAttackErrorTotal);
             Assert.Equal(0.4m, box.sAttackPositivity);
             Assert.Equal(0.25m, box.sBlockEfficiency);
-            Assert.Equal(0.5m, box.sDigEfficiency);
+            Assert.Equal(0.3m, box.sDigEfficiency);
             Assert.Equal(0.429m, box.sFreeBallEfficiency);
             Assert.Equal(18, box.sReceive0);
             Assert.Equal(10m / 7, box.sReceiveEfficiency);

@@ -112,14 +112,13 @@ class PlugIn_SE_PublishAPI_Library
             _Logger.Info("SE_Thread: Init connection to SE"); 
 
             liveStreamClient = new LiveStreamClient(CreateLiveStreamConnection(), 60.Seconds(), gameKey, "publish", ApplicationName);
-            liveStreamClient.Connect();
-
-
             liveStreamClient.Connected += LiveStreamClient_Connected;
             liveStreamClient.MessageAcknowledged += LiveStreamClient_MessageAcknowledged;
             liveStreamClient.Disconnected += LiveStreamClient_Disconnected;
             liveStreamClient.OutgoingMessagesQueued += LiveStreamClient_OutgoingMessagesQueued;
             liveStreamClient.MessageResendingRequested += LiveStreamClient_MessageResendingRequested;
+
+            liveStreamClient.Connect();
 
             _Logger.Info("SE_Thread: Init Connection to SE - OK");
             return true;

@@ -499,7 +499,7 @@ namespace DataObjects
                 {
                     return 0;
                 }
-                return (decimal)(sDigPositive + sDigError) / (decimal)sDigs;
+                return (decimal)(sDigPositive - sDigError) / (decimal)sDigs;
             }
         }
 
@@ -828,7 +828,7 @@ namespace DataObjects
                 {
                     return 0;
                 }
-                return (decimal)(sDigPositive + sDigError) / (decimal)sDigs;
+                return (decimal)(sDigPositive - sDigError) / (decimal)sDigs;
             }
         }
 

@@ -125,10 +125,10 @@ namespace GeniusSports.LiveStats.DataWarehouse.LiveStream.Client
     }
 
     /// <summary>
-    /// Connect returns at once and connects in the background; events are raised on that
-    /// background thread, and each waits up to a second for its handler, since the owner
-    /// subscribes after Connect returns. Disconnected is raised only for a link that the owner did
-    /// not close.
+    /// Connect returns once the server has accepted or refused the publisher, or the link failed;
+    /// the link is read on a background thread, and events are raised there at once, so the owner
+    /// subscribes before Connect. Disconnected is raised only for a link that the owner did not
+    /// close.
     /// </summary>
     public class LiveStreamClient : ILiveStreamClient, IDisposable
     {
@@ -138,6 +138,7 @@ namespace GeniusSports.LiveStats.DataWarehouse.LiveStream.Client
         private readonly string role;
         private readonly string applicationName;
         private volatile bool closedByOwner;
+        private readonly ManualResetEvent answered = new ManualResetEvent(false);
 
         public LiveStreamClient(SocketConnection connection, TimeSpan timeout, string gameKey, string role, string applicationName)
         {
@@ -160,6 +161,7 @@ namespace GeniusSports.LiveStats.DataWarehouse.LiveStream.Client
         public void Connect()
         {
             new Thread(Run) { IsBackground = true }.Start();
+            answered.WaitOne();
         }
 
         public void SendMessages(params IdMessageBase[] messages)
@@ -168,7 +170,7 @@ namespace GeniusSports.LiveStats.DataWarehouse.LiveStream.Client
             {
                 connection.WriteLine(new JObject { ["type"] = "message", ["message"] = JObject.FromObject(message) });
                 LastSentMessageId = message.MessageId;
-                Raise(() => OutgoingMessagesQueued, new FixtureMessageEventArgs(message.MessageId, gameKey));
+                OutgoingMessagesQueued?.Invoke(this, new FixtureMessageEventArgs(message.MessageId, gameKey));
             }
         }
 
@@ -202,13 +204,14 @@ namespace GeniusSports.LiveStats.DataWarehouse.LiveStream.Client
                     {
                         case "authenticated":
                             Authenticated = true;
-                            Raise(() => Connected, EventArgs.Empty);
+                            Connected?.Invoke(this, EventArgs.Empty);
+                            answered.Set();
                             break;
                         case "resend":
-                            Raise(() => MessageResendingRequested, new FixtureMessageEventArgs((int)reply["messageId"], gameKey));
+                            MessageResendingRequested?.Invoke(this, new FixtureMessageEventArgs((int)reply["messageId"], gameKey));
                             break;
                         case "ack":
-                            Raise(() => MessageAcknowledged, new FixtureMessageEventArgs((int)reply["messageId"], gameKey));
+                            MessageAcknowledged?.Invoke(this, new FixtureMessageEventArgs((int)reply["messageId"], gameKey));
                             break;
                         case "refused":
                             throw new IOException("Refused by the server: " + reply["reason"]);
@@ -226,17 +229,9 @@ namespace GeniusSports.LiveStats.DataWarehouse.LiveStream.Client
             if (lost)
             {
                 LoggerManager.Warn("Link for " + gameKey + " lost: " + reason);
-                Raise(() => Disconnected, new DisconnectEventArgs(reason));
+                Disconnected?.Invoke(this, new DisconnectEventArgs(reason));
             }
-        }
-
-        private void Raise<T>(Func<EventHandler<T>> handler, T args)
-        {
-            for (int waited = 0; handler() == null && waited < 1000; waited += 10)
-            {
-                Thread.Sleep(10);
-            }
-            handler()?.Invoke(this, args);
+            answered.Set();
         }
     }
 }

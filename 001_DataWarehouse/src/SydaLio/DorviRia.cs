@@ -899,14 +899,16 @@ namespace SydaLio
                     }
                     Thread.Sleep(10);
                 }
-                // Reached only through cancellation. An exception skips this STOPPED report and
-                // ends the thread with only a log entry.
+                // Reached only through cancellation. An exception reports STOPPED in the catch
+                // below and marks the thread Stopped, so a later Webcast_Start starts afresh.
                 updateWebCastStatus(ESWebcastStatus.Stopped);
                 Server_Logger.Info("SE_Thread - Canceled");
             }
             catch (Exception e)
             {
                 Server_Logger.Info("SE_Thread - ERROR: " + e.Message);
+                get_set_WebCastThreadStatus(1, FeedStatus.Stopped);
+                updateWebCastStatus(ESWebcastStatus.Stopped);
             }
         }
     }
