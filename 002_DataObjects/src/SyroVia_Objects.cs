@@ -417,7 +417,7 @@ namespace DataObjects
         {
             get
             {
-                if (sAttacks == (decimal)0)
+                if (sAttacks == 0)
                 {
                     return 0;
                 }
@@ -486,7 +486,7 @@ namespace DataObjects
                 }
                 else
                 {
-                    return (sPointsFromBlock - (decimal)sBlockPositive - (decimal)(sBlockInvasion + sBlockError)) / (decimal)sBlocks;
+                    return (sPointsFromBlock - sBlockPositive - (sBlockInvasion + sBlockError)) / sBlocks;
                 }
             }
         }
@@ -610,9 +610,7 @@ namespace DataObjects
                 }
                 else
                 {
-                    decimal result = 0;
-                    result = (decimal)(sPointsFromServe + sServePositive + sServeVeryPositive) / (decimal)sServes;
-                    return result;
+                    return (decimal)(sPointsFromServe + sServePositive + sServeVeryPositive) / (decimal)sServes;
                 }
             }
         }
@@ -756,7 +754,7 @@ namespace DataObjects
         {
             get
             {
-                if (sAttacks == (decimal)0)
+                if (sAttacks == 0)
                 {
                     return 0;
                 }
@@ -815,7 +813,7 @@ namespace DataObjects
                 }
                 else
                 {
-                    return (sPointsFromBlock - (decimal)sBlockPositive - (decimal)(sBlockInvasion + sBlockError)) / (decimal)sBlocks;
+                    return (sPointsFromBlock - sBlockPositive - (sBlockInvasion + sBlockError)) / sBlocks;
                 }
             }
         }
@@ -926,9 +924,7 @@ namespace DataObjects
                 }
                 else
                 {
-                    decimal result = 0;
-                    result = (decimal)(sPointsFromServe + sServePositive + sServeVeryPositive) / (decimal)sServes;
-                    return result;
+                    return (decimal)(sPointsFromServe + sServePositive + sServeVeryPositive) / (decimal)sServes;
                 }
             }
         }
