@@ -375,8 +375,7 @@ namespace SydaLio
         {
             try
             {
-                DateTime curDateTime = DateTime.Now;
-                Ping IA_Plugin_Ping = new Ping() { timestampdate = curDateTime };
+                Ping IA_Plugin_Ping = new Ping() { timestampdate = DateTime.Now };
 
                 Send_PingToES(IA_Plugin_Ping);
                 Server_Logger.Debug("*** SEND PING EVENT ***");
@@ -707,8 +706,7 @@ namespace SydaLio
         static void Server_Loop()
         {
             Boolean KeyPress_Enable = false;
-            ConsoleKeyInfo Console_Key;
-            Console_Key = default(ConsoleKeyInfo);
+            ConsoleKeyInfo Console_Key = default(ConsoleKeyInfo);
 
             try
             {
